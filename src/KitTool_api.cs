@@ -578,7 +578,7 @@ namespace EPD_Kit_Tool
                 try
                 {
                     sourceBitmap = (Bitmap)ReadImage(ImageFilePath);
-                    if (Size == enumPanelSize.EPD154)
+                    if (Size == enumPanelSize.EPD144)
                     {
                         width = 128;
                         height = 96;
@@ -603,14 +603,15 @@ namespace EPD_Kit_Tool
                     // sizes below.
                     if (sourceBitmap.Height > sourceBitmap.Width)
                         sourceBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                    // A BMP stores its rows bottom-up, so this flip makes the rows GenSendBytes
+                    // reads from the file come out in panel order. It comes before the scaling,
+                    // as libgdiplus (Mono) does not flip a bitmap that has been drawn on.
+                    sourceBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
 
 
                     // An unknown panel size leaves width and height at 0. This Bitmap constructor
                     // then throws, the empty catch takes it, and null is returned.
                     tempBitmap = new Bitmap(sourceBitmap, width, height);
-                    // A BMP stores its rows bottom-up, so this flip makes the rows GenSendBytes
-                    // reads from the file come out in panel order.
-                    tempBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
 
                     int lineBytes = tempBitmap.Width;
                     int lineNum = tempBitmap.Height;
@@ -633,9 +634,9 @@ namespace EPD_Kit_Tool
                             ret[x / 8] |= (byte)((b == 0x00 ? 0x00 : 0x80) >> (x % 8));
                         }
                         // Each row is written at Scan0 plus Stride times y, because Stride
-                        // includes the padding up to 4 bytes. The cast to int truncates the
-                        // pointer in a 64-bit process.
-                        Marshal.Copy(ret, 0, (IntPtr)((int)bmpData.Scan0 + bmpData.Stride * y), ret.Length);
+                        // includes the padding up to 4 bytes. The sum is taken in 64 bits, so
+                        // the pointer is kept whole in a 64-bit process.
+                        Marshal.Copy(ret, 0, (IntPtr)((long)bmpData.Scan0 + bmpData.Stride * y), ret.Length);
 
                     }
                     retBitmap.UnlockBits(bmpData);
@@ -1497,5 +1498,134 @@ namespace EPD_Kit_Tool
             return _name;
         }
     }
+
+    public class EPDItemObject
+    {
+        private string _name;
+        private int _Width;
+        private int _Height;
+        private enumPanelSize _PanelSize;
+
+        public EPDItemObject(string name)
+        {
+            _name = name;
+            _Width = 200;
+            _Height = 96;
+            _PanelSize = enumPanelSize.EPD20;
+        }
+
+        public EPDItemObject(string name, int width, int height, enumPanelSize size)
+        {
+            _name = name;
+            _Width = width;
+            _Height = height;
+            _PanelSize = size;
+        }
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public int Width
+        {
+            get { return _Width; }
+            set { _Width = value; }
+        }
+
+        public int Height
+        {
+            get { return _Height; }
+            set { _Height = value; }
+        }
+
+        public enumPanelSize PanelSize
+        {
+            get { return _PanelSize; }
+            set { _PanelSize = value; }
+        }
+
+        public override string ToString()
+        {
+            return _name;
+        }
+    }
+
+    #region [ Kit types ]
+
+    /// <summary>
+    /// Kit number a board reports in its Kit_ID reply.
+    /// </summary>
+    public enum enumKitNo : ushort
+    {
+        TI_LaunchPad = 1,
+        Freescale_TWR_EPD = 2,
+        Arduino_Leonardo = 3,
+        EnergyMicro_GiantGecko = 4,
+        Atmel_Xplained_PRO = 5
+    }
+
+    /// <summary>
+    /// Panel size, sent to the kit as PanelType.
+    /// </summary>
+    public enum enumPanelSize : byte
+    {
+        EPD144 = 0,
+        EPD20 = 1,
+        EPD27 = 2,
+        EPD441 = 3
+    }
+
+    public struct KitInfo_t
+    {
+        public string COM_name;
+        public enumKitNo KitNo;
+
+        public KitInfo_t(string COM_name, enumKitNo KitNo)
+        {
+            this.COM_name = COM_name;
+            this.KitNo = KitNo;
+        }
+    }
+
+    public struct Packet_t
+    {
+        public byte Header;
+        public byte PacketLength;
+        public ushort Address;
+        public byte CommandType;
+        public byte[] Data;
+        public byte CRC;
+    }
+
+    //The payloads below are serialized by StructSerialize, field by field as the kit reads them.
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ImageInfo_t
+    {
+        public byte PanelType;
+        public short ImageTotalCount;
+        public byte ImageIndex;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct SlideshowInfo_t
+    {
+        public byte Time;
+        public byte PanelType;
+        public byte ImageSOF;
+        public byte ImageEOF;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ASCIIInfo_t
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] ascBytes;
+        public short x;
+        public short y;
+    }
+
+    #endregion [ Kit types ]
 
 }

@@ -91,7 +91,7 @@ namespace EPD_Kit_Tool
                 apPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\";
                 // The data folder is the user's Documents folder plus CAPTION without its trailing
                 // space.
-                string strDataPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\" + CAPTION.Trim();
+                string strDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), CAPTION.Trim());
                 if (!Directory.Exists(strDataPath))
                 {
                     Directory.CreateDirectory(strDataPath);
@@ -99,8 +99,8 @@ namespace EPD_Kit_Tool
 
                 // temp.bmp is the one scratch file that every image path writes and then passes to
                 // ktAPI. Each send or preview save overwrites it.
-                sendImage = strDataPath + @"\temp.bmp";
-                imgFolder = strDataPath + "\\" + IMAGEFOLDER;
+                sendImage = Path.Combine(strDataPath, "temp.bmp");
+                imgFolder = Path.Combine(strDataPath, IMAGEFOLDER);
                 if (!Directory.Exists(imgFolder))
                 {
                     Directory.CreateDirectory(imgFolder);
@@ -815,11 +815,12 @@ namespace EPD_Kit_Tool
                 else
                 {
                     Image imgConvert = KitTool_api.ReadImage(sendImage);
-                    b = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
                     // Rotate180FlipX amounts to a vertical flip. sendImage is kept upside down
                     // relative to the screen, so it is flipped for display here and flipped back
-                    // before saving.
-                    b.RotateFlip(RotateFlipType.Rotate180FlipX);
+                    // before saving. libgdiplus (Mono) does not flip a bitmap that has been drawn
+                    // on, so the image read is flipped, and a copy of b before saving.
+                    imgConvert.RotateFlip(RotateFlipType.Rotate180FlipX);
+                    b = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
                 }
                 Font f48 = new Font("Courier New", 8, GraphicsUnit.Pixel);
 
@@ -841,6 +842,7 @@ namespace EPD_Kit_Tool
                 pbPreview.Image = (Image)b.Clone();
                 if (isSave)
                 {
+                    b = (Bitmap)b.Clone();
                     b.RotateFlip(RotateFlipType.Rotate180FlipX);
                     b.Save(sendImage);
                 }
@@ -1039,8 +1041,8 @@ namespace EPD_Kit_Tool
 
                     //將影像轉到 bitmap 轉換成 bugon bit map
                     Image imgConvert = KitTool_api.ReadImage(sendImage);
+                    imgConvert.RotateFlip(RotateFlipType.Rotate180FlipX);
                     Bitmap b1 = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
-                    b1.RotateFlip(RotateFlipType.Rotate180FlipX);
 
                     // b1 has the size of the converted image, so the caption shows what will be
                     // sent.
