@@ -175,7 +175,8 @@ namespace EPD_Kit_Tool
 
                                 int avaLen = sp.BytesToRead;
                                 byte[] buffer = new byte[avaLen];
-                                sp.Read(buffer, 0, avaLen);
+                                // Mono's Read waits for a byte even when none is asked for.
+                                if (avaLen > 0) sp.Read(buffer, 0, avaLen);
                                 kitInfos.AddRange(buffer);
 
                                 if (buffer.Length >= 8)
