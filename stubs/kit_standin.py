@@ -150,7 +150,7 @@ def main():
         os.remove(args.link)
     os.symlink(os.ttyname(slave), args.link)
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
-    print("kit", args.kit, "on", args.link, flush=True)
+    print("kit", args.kit, "on", args.link, "->", os.ttyname(slave), flush=True)
     try:
         Kit(args).serve(master)
     finally:

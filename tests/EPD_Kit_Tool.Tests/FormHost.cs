@@ -11,26 +11,40 @@ using Xunit;
 namespace EPD_Kit_Tool.Tests
 {
     /// <summary>
-    /// Runs formMain on its own UI thread, as Program.Main does, and works its controls from there.
+    /// Shows a formMain on the one UI thread that the tests share (Mono's X11 driver wants a
+    /// single one), and works its controls from there.
     /// </summary>
     public sealed class FormHost : IDisposable
     {
-        public formMain Form;
-        private readonly Thread ui;
+        private static readonly Control ui = StartUiThread();
+        public readonly formMain Form;
+
+        private static Control StartUiThread()
+        {
+            Control control = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
 
         public FormHost()
         {
-            ManualResetEvent loaded = new ManualResetEvent(false);
-            ui = new Thread(() =>
+            Form = (formMain)ui.Invoke(new Func<formMain>(() =>
             {
-                Form = new formMain();
-                Form.Load += (s, e) => loaded.Set();
-                Application.Run(Form);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            Assert.True(loaded.WaitOne(30000), "formMain did not load");
+                formMain form = new formMain();
+                form.Show();
+                return form;
+            }));
         }
 
         public T Get<T>(string name) where T : Control
@@ -65,16 +79,35 @@ namespace EPD_Kit_Tool.Tests
             get { return Do(() => Get<RichTextBox>("rtbSystem").Text); }
         }
 
-        /// <summary>Waits until the log holds the text; pumps nothing itself, the UI thread runs on.</summary>
-        public bool WaitLog(string text, int ms = 15000)
+        /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
+        public bool Wait(Func<bool> condition, int ms = 15000)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < ms)
             {
-                if (Log.Contains(text)) return true;
+                if (Do(condition)) return true;
                 Thread.Sleep(100);
             }
             return false;
+        }
+
+        public bool WaitLog(string text, int ms = 15000)
+        {
+            return Wait(() => Get<RichTextBox>("rtbSystem").Text.Contains(text), ms);
+        }
+
+        /// <summary>Scans, picks the kit on the port and connects, as a user does.</summary>
+        public void ScanAndConnect(string port)
+        {
+            Click("btnScan");
+            Do(() =>
+            {
+                ComboBox com = Get<ComboBox>("cobCOM");
+                for (int i = 0; i < com.Items.Count; i++)
+                    if (com.Items[i].ToString().EndsWith("(" + port + ")")) com.SelectedIndex = i;
+            });
+            Click("btnConnect");
+            Assert.True(WaitLog("Temperature is"), Log);
         }
 
         public object Field(string name)
@@ -84,8 +117,7 @@ namespace EPD_Kit_Tool.Tests
 
         public void Dispose()
         {
-            try { Do(() => Form.Close()); } catch (InvalidOperationException) { }
-            ui.Join(10000);
+            Do(() => Form.Close());
         }
     }
 }

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EPD_Kit_Tool.Tests
+{
+    public class SerialTests
+    {
+        [Fact]
+        public void J3_ScanListsKnownKitsOnly()
+        {
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
+            using (KitStandin other = new KitStandin("/dev/ttyUSB91", "--kit 9"))
+            using (FormHost host = new FormHost())
+            {
+                host.Click("btnScan");
+                string[] items = host.Do(() => host.Get<ComboBox>("cobCOM").Items.Cast<object>().Select(i => i.ToString()).ToArray());
+                Assert.Contains("TI_LaunchPad(/dev/ttyUSB90)", items);
+                Assert.NotNull(other.WaitFor("received Kit_ID"));
+                Assert.DoesNotContain(items, i => i.Contains("ttyUSB91"));
+            }
+        }
+
+        [Fact]
+        public void J4_ConnectQueriesKitAndDisconnectFreesPort()
+        {
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90", "--firmware 2.05 --temperature 31"))
+            using (FormHost host = new FormHost())
+            {
+                host.ScanAndConnect(kit.Port);
+                Assert.Contains("System|Device is connected successfully.", host.Log);
+                Assert.Contains("|Firmware version is 2.05.", host.Log);
+                Assert.Contains("|Temperature is 31 degrees Celsius.", host.Log);
+                Assert.Equal("Disconnect", host.Do(() => host.Get<Button>("btnConnect").Text));
+                Assert.True(kit.HeldOpen);
+
+                host.Click("btnConnect");
+                Assert.True(host.WaitLog("System|Device is disconnected."));
+                Assert.True(host.Wait(() => host.Get<Button>("btnConnect").Text == "Connect"));
+                Assert.False(kit.HeldOpen);
+            }
+        }
+
+        [Fact]
+        public void J13_OthersTabCommandsReachKitAndLogReplies()
+        {
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90", "--board 0 --temperature 19"))
+            using (FormHost host = new FormHost())
+            {
+                host.ScanAndConnect(kit.Port);
+                var commands = new[]
+                {
+                    new[] { "btnBoard", "EPD_Board", "EPD_Board|<--|B3 07 00 00 12 00 A6 | No Extension Board is connected." },
+                    new[] { "btnTemperature", "Temperature", "Temperture|<--|B3 07 00 00 11 13 B6 |Temperature is 19 degrees Celsius." },
+                    new[] { "btnFW_Ver", "FW_Ver", "|Firmware version is 1.23." },
+                    new[] { "btnClearFlash", "Clean_All_Flash", "Clean_All_Flash|<--|B3 06 00 00 61 D4 |Cleared all flash memory." },
+                    new[] { "btnTriggerLED", "LED", "LED|<--|B3 06 00 00 62 D7" },
+                    new[] { "btnReload", "Reload", "Reload|<--|B3 06 00 00 60 D5" },
+                };
+                foreach (string[] c in commands)
+                {
+                    int before = kit.Lines.Count(l => l.StartsWith("received " + c[1] + " "));
+                    host.Click(c[0]);
+                    Assert.True(host.WaitLog(c[2]), c[0] + ": " + host.Log);
+                    Assert.Equal(before + 1, kit.Lines.Count(l => l.StartsWith("received " + c[1] + " ")));
+                }
+            }
+        }
+
+        [Fact]
+        public void J14_J15_LogColoursDebugPanelAndInterval()
+        {
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
+            using (FormHost host = new FormHost())
+            {
+                host.ScanAndConnect(kit.Port);
+                host.Click("btnTriggerLED");
+                Assert.True(host.WaitLog("LED|<--|"));
+                Func<string, Color> colour = text => host.Do(() =>
+                {
+                    RichTextBox log = host.Get<RichTextBox>("rtbSystem");
+                    log.Select(log.Text.IndexOf(text), text.Length);
+                    return log.SelectionColor;
+                });
+                Assert.Equal(Color.Red, colour("System|Device is connected"));
+                Assert.Equal(Color.Purple, colour("Temperture|<--|"));
+                Assert.Equal(Color.DarkBlue, colour("LED|<--|"));
+
+                Panel debug = host.Get<Panel>("panDebug");
+                Assert.False(host.Do(() => debug.Visible));
+                host.Do(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(host.Form, new object[] { new KeyEventArgs(Keys.Alt | Keys.D) }));
+                Assert.True(host.Do(() => debug.Visible));
+
+                host.Do(() => host.Get<NumericUpDown>("nudSendPacketInterval").Value = 35);
+                Assert.Equal(35, ((KitTool_api)host.Field("ktAPI")).SendPacketInterval);
+
+                // Disconnecting in the middle of an upload stops the send thread, which the
+                // debug messages tell of.
+                host.Do(() => host.Get<CheckBox>("ckbDebug").Checked = true);
+                host.Click("btnSendDrawing");
+                Assert.NotNull(kit.WaitFor("received Load_Image"));
+                host.Click("btnConnect");
+                Assert.True(host.WaitLog("Debug|"), host.Log);
+                Assert.Equal(Color.Red, colour("Debug|"));
+            }
+        }
+
+        [Fact]
+        public void J16_ClosingTheFormReleasesThePort()
+        {
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
+            {
+                using (FormHost host = new FormHost())
+                {
+                    host.ScanAndConnect(kit.Port);
+                    Assert.True(kit.HeldOpen);
+                }
+                Assert.False(kit.HeldOpen);
+                using (FormHost host = new FormHost())
+                    host.ScanAndConnect(kit.Port);
+            }
+        }
+    }
+}
