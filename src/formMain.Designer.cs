@@ -846,7 +846,6 @@ namespace EPD_Kit_Tool
             this.btnEraseASCII.TabIndex = 38;
             this.btnEraseASCII.Text = "Eraser";
             this.btnEraseASCII.UseVisualStyleBackColor = true;
-            this.btnEraseASCII.Visible = false;
             this.btnEraseASCII.Click += new System.EventHandler(this.btnEraseASCII_Click);
             // 
             // label5

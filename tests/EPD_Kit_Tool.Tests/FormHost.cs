@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -108,6 +109,19 @@ namespace EPD_Kit_Tool.Tests
             });
             Click("btnConnect");
             Assert.True(WaitLog("Temperature is"), Log);
+        }
+
+        /// <summary>Clicks a button that asks for a picture, and picks the file in the Open dialog.</summary>
+        public void ClickAndOpen(string button, string file)
+        {
+            Form.BeginInvoke(new Action(() => Click(button)));
+            Form dialog = null;
+            Assert.True(Wait(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Open")) != null));
+            Do(() =>
+            {
+                dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
         }
 
         public object Field(string name)

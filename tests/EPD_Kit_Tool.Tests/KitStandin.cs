@@ -37,14 +37,14 @@ namespace EPD_Kit_Tool.Tests
             get { lock (lines) return lines.ToArray(); }
         }
 
-        /// <summary>The last line that starts with the text, once one has come; null after the time.</summary>
-        public string WaitFor(string start, int ms = 15000)
+        /// <summary>The last line that starts with the text, once count such lines have come; null after the time.</summary>
+        public string WaitFor(string start, int count = 1, int ms = 15000)
         {
             Stopwatch sw = Stopwatch.StartNew();
             do
             {
-                string line = Lines.LastOrDefault(l => l.StartsWith(start));
-                if (line != null) return line;
+                string[] lines = Lines.Where(l => l.StartsWith(start)).ToArray();
+                if (lines.Length >= count) return lines.Last();
                 Thread.Sleep(50);
             } while (sw.ElapsedMilliseconds < ms);
             return null;
