@@ -111,16 +111,20 @@ namespace EPD_Kit_Tool.Tests
             Assert.True(WaitLog("Temperature is"), Log);
         }
 
-        /// <summary>Clicks a button that asks for a picture, and picks the file in the Open dialog.</summary>
-        public void ClickAndOpen(string button, string file)
+        /// <summary>Clicks a button that opens a dialog, and answers the dialog of that title.</summary>
+        public void ClickAndAnswer(string button, string title, string answer, string file = null)
         {
             Form.BeginInvoke(new Action(() => Click(button)));
             Form dialog = null;
-            Assert.True(Wait(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Open")) != null));
+            Assert.True(Wait(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title)) != null));
+            // Mono's file dialog lists the folder on a thread of its own; closing it before that
+            // ends locks it up, as it would for a user as quick.
+            Thread.Sleep(1000);
             Do(() =>
             {
-                dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
-                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                if (file != null)
+                    dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == answer).PerformClick();
             });
         }
 

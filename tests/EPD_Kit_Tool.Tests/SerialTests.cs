@@ -91,6 +91,16 @@ namespace EPD_Kit_Tool.Tests
                 Assert.Equal(Color.Purple, colour("Temperture|<--|"));
                 Assert.Equal(Color.DarkBlue, colour("LED|<--|"));
 
+                string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "epd_log.txt");
+                System.IO.File.Delete(saved);
+                host.ClickAndAnswer("btnSave", "Save As", "Save", saved);
+                Assert.True(host.Wait(() => System.IO.File.Exists(saved)));
+                Assert.Equal(host.Do(() => host.Get<RichTextBox>("rtbSystem").Lines), System.IO.File.ReadAllLines(saved));
+                host.ClickAndAnswer("btnClearLog", "Warning", "No");
+                Assert.Contains("LED|<--|", host.Log);
+                host.ClickAndAnswer("btnClearLog", "Warning", "Yes");
+                Assert.True(host.Wait(() => host.Get<RichTextBox>("rtbSystem").Text == ""));
+
                 Panel debug = host.Get<Panel>("panDebug");
                 Assert.False(host.Do(() => debug.Visible));
                 host.Do(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)

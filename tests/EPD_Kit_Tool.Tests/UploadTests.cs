@@ -50,7 +50,7 @@ namespace EPD_Kit_Tool.Tests
             using (FormHost host = new FormHost())
             {
                 host.ScanAndConnect(kit.Port);
-                host.ClickAndOpen("btnLoadImage", ImageTests.Picture(600, 400));
+                host.ClickAndAnswer("btnLoadImage", "Open", "Open", ImageTests.Picture(600, 400));
                 byte[] shown = Shown(kit.WaitFor("shown "));
 
                 Assert.Equal("Preview (200x96)", host.Do(() => host.Get<GroupBox>("gbPreview").Text));
@@ -92,7 +92,7 @@ namespace EPD_Kit_Tool.Tests
             {
                 host.ScanAndConnect(kit.Port);
                 host.Do(() => host.Get<NumericUpDown>("nudSlideShowIndex").Value = 2);
-                host.ClickAndOpen("btnLoadSlideshow", ImageTests.Picture(600, 400));
+                host.ClickAndAnswer("btnLoadSlideshow", "Open", "Open", ImageTests.Picture(600, 400));
                 Assert.NotNull(kit.WaitFor("slide 2 kept"));
 
                 host.Do(() =>
@@ -116,7 +116,7 @@ namespace EPD_Kit_Tool.Tests
             {
                 host.ScanAndConnect(kit.Port);
                 host.Do(() => host.Get<NumericUpDown>("nudCustomIndex").Value = 5);
-                host.ClickAndOpen("btnSendCustom", ImageTests.Picture(300, 600));
+                host.ClickAndAnswer("btnSendCustom", "Open", "Open", ImageTests.Picture(300, 600));
                 string loaded = kit.WaitFor("shown ");
 
                 host.Do(() => host.Get<NumericUpDown>("nudCustomIndex").Value = 4);
