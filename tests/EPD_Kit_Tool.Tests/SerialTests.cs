@@ -62,12 +62,14 @@ namespace EPD_Kit_Tool.Tests
                     new[] { "btnTriggerLED", "LED", "LED|<--|B3 06 00 00 62 D7" },
                     new[] { "btnReload", "Reload", "Reload|<--|B3 06 00 00 60 D5" },
                 };
+                Func<string, int> logged = text => host.Log.Split(new[] { text }, StringSplitOptions.None).Length - 1;
                 foreach (string[] c in commands)
                 {
-                    int before = kit.Lines.Count(l => l.StartsWith("received " + c[1] + " "));
+                    int received = kit.Lines.Count(l => l.StartsWith("received " + c[1] + " "));
+                    int replies = logged(c[2]);
                     host.Click(c[0]);
-                    Assert.True(host.WaitLog(c[2]), c[0] + ": " + host.Log);
-                    Assert.Equal(before + 1, kit.Lines.Count(l => l.StartsWith("received " + c[1] + " ")));
+                    Assert.NotNull(kit.WaitFor("received " + c[1] + " ", received + 1));
+                    Assert.True(host.Wait(() => logged(c[2]) == replies + 1), c[0] + ": " + host.Log);
                 }
             }
         }
