@@ -46,12 +46,17 @@ namespace EPD_Kit_Tool.Tests
             typeof(KitTool_api).GetMethod("serialPort_DataReceived", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(api, new object[] { bytes });
         }
 
+        /// <summary>The frame's bytes in a log line such as "LED|-->|B3 06 00 00 62 D7 ".</summary>
+        private static byte[] Frame(string message)
+        {
+            return message.Split('|')[2].Trim().Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
+        }
+
         /// <summary>The frames sent so far whose log line starts with the name.</summary>
         private byte[][] Sent(string name)
         {
             lock (messages)
-                return messages.Where(m => m.StartsWith(name + "|-->|"))
-                    .Select(m => m.Split('|')[2].Trim().Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray()).ToArray();
+                return messages.Where(m => m.StartsWith(name + "|-->|")).Select(Frame).ToArray();
         }
 
         private static byte Xor(IEnumerable<byte> bytes)
@@ -106,9 +111,8 @@ namespace EPD_Kit_Tool.Tests
             Assert.Equal(new byte[] { 0xB3, 0x0A, 0x00, 0x00, 0x53, 0x04, 0x02, 0x01, 0x02 }, Sent("Slide_On ").Single().Take(9));
 
             lock (messages)
-                foreach (string m in messages.Where(m => m.Contains("|-->|")))
+                foreach (byte[] frame in messages.Where(m => m.Contains("|-->|")).Select(Frame))
                 {
-                    byte[] frame = m.Split('|')[2].Trim().Split(' ').Select(h => Convert.ToByte(h, 16)).ToArray();
                     Assert.Equal(frame.Length, frame[1]);
                     Assert.Equal(Xor(frame.Take(frame.Length - 1)), frame.Last());
                 }
