@@ -31,6 +31,7 @@ typedef struct
 } COMMTIMEOUTS;
 
 static int read_timeout[MAX_FD];
+static volatile int reading[MAX_FD]; /* a ReadFile call is waiting on this handle */
 
 static const struct { int baud; speed_t speed; } speeds[] = {
     { 9600, B9600 }, { 19200, B19200 }, { 38400, B38400 }, { 57600, B57600 }, { 115200, B115200 }, { 230400, B230400 }
@@ -91,9 +92,10 @@ int SetCommTimeouts(int fd, const COMMTIMEOUTS *timeouts)
     return 1;
 }
 
+/* As on Windows, the receive clear leaves alone what a waiting ReadFile call takes. */
 int PurgeComm(int fd, unsigned flags)
 {
-    if ((flags & PURGE_RXCLEAR) && tcflush(fd, TCIFLUSH) != 0) return 0;
+    if ((flags & PURGE_RXCLEAR) && !(fd >= 0 && fd < MAX_FD && reading[fd]) && tcflush(fd, TCIFLUSH) != 0) return 0;
     if ((flags & (PURGE_TXABORT | PURGE_TXCLEAR)) && tcflush(fd, TCOFLUSH) != 0) return 0;
     return 1;
 }
@@ -105,10 +107,11 @@ int ReadFile(int fd, unsigned char *buffer, int count, int *read_count, void *ov
     ssize_t n;
     *read_count = 0;
     if (fd < 0 || fd >= MAX_FD) return 0;
+    reading[fd] = 1;
     n = poll(&p, 1, read_timeout[fd]);
+    if (n > 0) n = read(fd, buffer, count);
+    reading[fd] = 0;
     if (n <= 0) return n == 0;
-    n = read(fd, buffer, count);
-    if (n < 0) return 0;
     *read_count = (int)n;
     return 1;
 }
