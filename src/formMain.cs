@@ -464,7 +464,8 @@ namespace EPD_Kit_Tool
                         rtbSystem.SelectionStart = rtbSystem.TextLength;
                         rtbSystem.ScrollToCaret();
                     }
-                    Application.DoEvents();
+                    // Once the form is disposed, DoEvents would take the quit message of Application.Run.
+                    if (!IsDisposed) Application.DoEvents();
                 }
                 catch (Exception ex) 
                 {

@@ -29,7 +29,8 @@ namespace EPD_Kit_Tool.Tests
                 control = new Control();
                 control.CreateControl();
                 ready.Set();
-                Application.Run();
+                // Under Mono the quit that ends a nested Application.Run(form) ends this loop too.
+                while (true) Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
@@ -38,14 +39,15 @@ namespace EPD_Kit_Tool.Tests
             return control;
         }
 
-        public FormHost()
+        /// <summary>Set when Application.Run of the form, as Program.Main runs it, has returned.</summary>
+        public readonly ManualResetEvent RunEnded = new ManualResetEvent(false);
+
+        public FormHost(bool run = false)
         {
-            Form = (formMain)ui.Invoke(new Func<formMain>(() =>
-            {
-                formMain form = new formMain();
-                form.Show();
-                return form;
-            }));
+            Form = (formMain)ui.Invoke(new Func<formMain>(() => new formMain()));
+            // With run, the form is shown by Application.Run before the Show below is reached.
+            if (run) ui.BeginInvoke(new Action(() => { Application.Run(Form); RunEnded.Set(); }));
+            ui.Invoke(new Action(() => Form.Show()));
         }
 
         public T Get<T>(string name) where T : Control

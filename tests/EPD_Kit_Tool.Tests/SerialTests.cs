@@ -124,16 +124,18 @@ namespace EPD_Kit_Tool.Tests
         }
 
         [Fact]
-        public void J16_ClosingTheFormReleasesThePort()
+        public void J16_ClosingTheFormReleasesThePortAndEndsTheProgram()
         {
             using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
             {
-                using (FormHost host = new FormHost())
+                FormHost running = new FormHost(true);
+                using (running)
                 {
-                    host.ScanAndConnect(kit.Port);
+                    running.ScanAndConnect(kit.Port);
                     Assert.True(kit.HeldOpen);
                 }
                 Assert.False(kit.HeldOpen);
+                Assert.True(running.RunEnded.WaitOne(5000), "Application.Run went on after the window closed");
                 using (FormHost host = new FormHost())
                     host.ScanAndConnect(kit.Port);
             }
