@@ -302,12 +302,9 @@ namespace EPD_Kit_Tool
 
                     data = StructSerialize(ImInfo);
 
-                    //(0x30) CMD Clear_ASCII
-                    SendPacket(0, 0x30, data, true);
-
                     // The newline is part of the text that is sent. ascBytes is 16 bytes long, so
                     // text of more than 15 characters overflows it; the exception is swallowed and
-                    // nothing past Clear_ASCII is built.
+                    // nothing is sent.
                     str += "\n";
                     char[] ch = str.ToCharArray();
                     ASCIIInfo_t asc = new ASCIIInfo_t();
@@ -319,6 +316,9 @@ namespace EPD_Kit_Tool
                     asc.y = y;
 
                     AscOutput = StructSerialize(asc);
+
+                    //(0x30) CMD Clear_ASCII
+                    SendPacket(0, 0x30, data, true);
                 }
                 catch { }
             }
@@ -1090,9 +1090,7 @@ namespace EPD_Kit_Tool
 
                         #region [ ASCII ]
                         case 0x30: //Clear_ASCII
-                            // AscOutput must already be set by SendASCII when this reply arrives.
-                            // SendASCII sends Clear_ASCII before it builds AscOutput, so the reply
-                            // could beat it.
+                            // SendASCII builds AscOutput before it sends Clear_ASCII.
                             SendPacket(0, 0x31, AscOutput, true); //Load_ASCII
                             break;
                         case 0x31: //Load_ASCII
