@@ -33,6 +33,7 @@ typedef struct
 static int read_timeout[MAX_FD];
 static volatile int reading[MAX_FD]; /* a ReadFile call is waiting on this handle */
 
+static const tcflag_t sizes[] = { CS5, CS6, CS7, CS8 };
 static const struct { int baud; speed_t speed; } speeds[] = {
     { 9600, B9600 }, { 19200, B19200 }, { 38400, B38400 }, { 57600, B57600 }, { 115200, B115200 }, { 230400, B230400 }
 };
@@ -49,7 +50,8 @@ int CloseHandle(int fd)
     return close(fd) == 0;
 }
 
-/* The DCB holds BaudRate at byte 4. */
+/* The DCB holds BaudRate at byte 4, and ByteSize, Parity (0 none, 1 odd, 2 even, 3 mark,
+   4 space) and StopBits (0 one, 1 one and a half, 2 two) at bytes 18, 19 and 20. */
 int GetCommState(int fd, unsigned char *dcb)
 {
     struct termios t;
@@ -58,17 +60,26 @@ int GetCommState(int fd, unsigned char *dcb)
     for (unsigned i = 0; i < sizeof speeds / sizeof speeds[0]; i++)
         if (speeds[i].speed == cfgetospeed(&t)) baud = speeds[i].baud;
     memcpy(dcb + 4, &baud, sizeof baud);
+    for (unsigned i = 0; i < sizeof sizes / sizeof sizes[0]; i++)
+        if (sizes[i] == (t.c_cflag & CSIZE)) dcb[18] = (unsigned char)(5 + i);
+    dcb[19] = !(t.c_cflag & PARENB) ? 0 : ((t.c_cflag & CMSPAR) ? 3 : 1) + !(t.c_cflag & PARODD);
+    dcb[20] = (t.c_cflag & CSTOPB) ? (dcb[18] == 5 ? 1 : 2) : 0;
     return 1;
 }
 
-/* Raw 8-bit mode at the DCB's speed. */
+/* Raw mode with the DCB's speed, byte size, parity and stop bits. As on Windows, a byte size
+   outside 5 to 8, another parity, or stop bits that do not suit the byte size fail, and nothing
+   is changed. */
 int SetCommState(int fd, const unsigned char *dcb)
 {
     struct termios t;
     int baud;
     memcpy(&baud, dcb + 4, sizeof baud);
+    if (dcb[18] < 5 || dcb[18] > 8 || dcb[19] > 4 || dcb[20] > 2 || (dcb[20] == 1 && dcb[18] != 5) || (dcb[20] == 2 && dcb[18] == 5)) return 0;
     if (tcgetattr(fd, &t) != 0) return 0;
     cfmakeraw(&t);
+    t.c_cflag &= ~(CSIZE | PARENB | PARODD | CMSPAR | CSTOPB);
+    t.c_cflag |= sizes[dcb[18] - 5] | (dcb[19] ? PARENB : 0) | (dcb[19] % 2 ? PARODD : 0) | (dcb[19] > 2 ? CMSPAR : 0) | (dcb[20] ? CSTOPB : 0);
     t.c_cflag |= CLOCAL | CREAD;
     t.c_cc[VMIN] = 0;
     t.c_cc[VTIME] = 0;
@@ -100,7 +111,8 @@ int PurgeComm(int fd, unsigned flags)
     return 1;
 }
 
-/* Waits up to ReadTotalTimeoutConstant ms for data; 0 bytes read when the time passed. */
+/* Waits up to ReadTotalTimeoutConstant ms for data; 0 bytes read when the time passed. Fails once
+   the device is gone (the other end of a pseudo-terminal closed). */
 int ReadFile(int fd, unsigned char *buffer, int count, int *read_count, void *overlapped)
 {
     struct pollfd p = { fd, POLLIN, 0 };
@@ -109,7 +121,8 @@ int ReadFile(int fd, unsigned char *buffer, int count, int *read_count, void *ov
     if (fd < 0 || fd >= MAX_FD) return 0;
     reading[fd] = 1;
     n = poll(&p, 1, read_timeout[fd]);
-    if (n > 0) n = read(fd, buffer, count);
+    if (n < 0 && errno == EINTR) n = 0; /* a signal to the runtime is no failure: nothing came yet */
+    if (n > 0 && (n = read(fd, buffer, count)) == 0) n = -1; /* the end of the file: the device is gone */
     reading[fd] = 0;
     if (n <= 0) return n == 0;
     *read_count = (int)n;
