@@ -38,8 +38,10 @@ namespace EPD_Kit_Tool
             const string PDIBOARDNAME = "EPD extension board";
             private readonly List<byte[]> SendMatrix = new List<byte[]>();
 
-            private readonly Queue queReceived = new Queue();
-            private readonly Queue queSend = new Queue();
+            // Each queue is filled on one thread and emptied on another, so every call on it takes
+            // its SyncRoot lock.
+            private readonly Queue queReceived = Queue.Synchronized(new Queue());
+            private readonly Queue queSend = Queue.Synchronized(new Queue());
 
             private bool IsRunThreadProcess;
             private System.Timers.Timer tmrConnect;
@@ -96,7 +98,9 @@ namespace EPD_Kit_Tool
                 try
                 {
                     // The worker threads are started before the port is opened. They start again
-                    // on every call, which is why the old port is disposed first.
+                    // on every call, so those of an earlier call are stopped and the old port is
+                    // disposed first.
+                    if (ThreadReceive != null) DisposeThread();
                     ThreadProcessInit();
                     if (serialPort != null) serialPort.Dispose();
                     serialPort = new SerialPort_Kernel();
@@ -115,6 +119,9 @@ namespace EPD_Kit_Tool
                     serialPort.ErrorReceived += new SerialPort_Kernel.SerialPortErrorEventHandler(serialPort_ErrorReceived);
 
                     if (serialPort.IsOpen == false) serialPort.Open();
+                    // A port that did not open is no connection: false is returned and
+                    // OnConnected is not raised.
+                    if (serialPort.IsOpen == false) throw new IOException("Comm Port Can Not Be Opened");
 
                     serialPort.DiscardInBuffer();
                     serialPort.DiscardOutBuffer();
@@ -143,6 +150,7 @@ namespace EPD_Kit_Tool
                 }
 
                 DisposeThread();
+                _IsConnected = false;
                 queSend.Clear();
                 queReceived.Clear();
 
@@ -192,7 +200,7 @@ namespace EPD_Kit_Tool
                 {
                     IsRunThreadProcess = false;
 
-                    // Both threads normally block in Sleep(Infinite), so clearing the flag alone
+                    // Both threads normally block in Monitor.Wait, so clearing the flag alone
                     // would not stop them; Abort forces them out. If a thread was never created,
                     // Join throws a null exception, and that ends up in the catch below.
                     try { ThreadSend.Abort(); }
@@ -648,6 +656,11 @@ namespace EPD_Kit_Tool
                     }
                 }
                 catch { }
+                finally
+                {
+                    if (sourceBitmap != null) sourceBitmap.Dispose();
+                    if (tempBitmap != null) tempBitmap.Dispose();
+                }
 
                 return retBitmap;
             }
@@ -792,12 +805,15 @@ namespace EPD_Kit_Tool
 
                 try
                 {
-                    // The file is opened for ReadWrite, so read-only files fail and null is
-                    // returned. Image.FromStream needs its stream for the image's lifetime, and
-                    // this one is closed on return, so later use of the image may fail.
-                    using (FileStream fs = new FileStream(imageFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 8192))
+                    // The file is opened for Read, so read-only files load too. Image.FromStream
+                    // needs its stream for the image's lifetime, so it is given a copy of the
+                    // file in memory, which stays with the image once the file is closed.
+                    using (FileStream fs = new FileStream(imageFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 8192))
                     {
-                        image = Image.FromStream(fs);
+                        MemoryStream ms = new MemoryStream();
+                        fs.CopyTo(ms);
+                        ms.Position = 0;
+                        image = Image.FromStream(ms);
                     }
                 }
                 catch { }
@@ -890,11 +906,12 @@ namespace EPD_Kit_Tool
                         }
                     }
 
-                    // The thread is interrupted only while it is blocked. Bytes that arrive while
-                    // it is running are picked up by its inner while loop.
-                    if ((ThreadReceive.ThreadState & System.Threading.ThreadState.WaitSleepJoin) == System.Threading.ThreadState.WaitSleepJoin)
+                    // The pulse wakes the thread if it waits. It looks at the queue under the same
+                    // lock before it waits, so bytes that arrive while it is running are picked up
+                    // by its inner while loop.
+                    lock (queReceived.SyncRoot)
                     {
-                        ThreadReceive.Interrupt();
+                        Monitor.Pulse(queReceived.SyncRoot);
                     }
                 }
                 catch { }
@@ -1022,13 +1039,11 @@ namespace EPD_Kit_Tool
                                             // stops just before the CRC byte.
                                             Array.Copy(pktData, 5, sp.Data, 0, sp.Data.Length);
 
-                                            if (OnPacketResponse != null)
-                                            {
-                                                // The handler runs on the thread pool, so a slow
-                                                // OnPacketResponse or a chained SendPacket call does
-                                                // not stall frame parsing.
-                                                ThreadPool.UnsafeQueueUserWorkItem(new WaitCallback(ThreadReceiveProcess), sp);
-                                            }
+                                            // The handler runs on the thread pool, so a slow
+                                            // OnPacketResponse or a chained SendPacket call does
+                                            // not stall frame parsing. The upload handshake runs
+                                            // there too, whether or not a handler is attached.
+                                            ThreadPool.UnsafeQueueUserWorkItem(new WaitCallback(ThreadReceiveProcess), sp);
                                             #endregion [ start Receivepacket process event ]
                                         }
                                         else
@@ -1057,10 +1072,13 @@ namespace EPD_Kit_Tool
                         if (_IsConnected == true)
                             serialPort.DiscardInBuffer();
 
-                        // The thread sleeps until serialPort_DataReceived interrupts it. The
-                        // interrupt surfaces as an exception that the empty catch absorbs, and the
-                        // outer loop then drains the queue again.
-                        Thread.Sleep(Timeout.Infinite);
+                        // The thread waits until serialPort_DataReceived pulses it, unless bytes
+                        // came since the loop above, and the outer loop then drains the queue
+                        // again.
+                        lock (queReceived.SyncRoot)
+                        {
+                            if (queReceived.Count == 0) Monitor.Wait(queReceived.SyncRoot);
+                        }
                     }
                     catch { }
                 }
@@ -1236,12 +1254,12 @@ namespace EPD_Kit_Tool
                     }
                     //ThreadSend start  
 
-                    if ((ThreadSend.ThreadState & System.Threading.ThreadState.WaitSleepJoin) == System.Threading.ThreadState.WaitSleepJoin)
+                    lock (queSend.SyncRoot)
                     {
-                        // With Start false, the frame is only queued. A blocked send thread stays
+                        // With Start false, the frame is only queued. A waiting send thread stays
                         // asleep until a later call passes true.
                         if (Start == true)
-                            ThreadSend.Interrupt();
+                            Monitor.Pulse(queSend.SyncRoot);
                     }
                 }
                 catch (Exception ex)
@@ -1307,9 +1325,12 @@ namespace EPD_Kit_Tool
                     }//while
                     try
                     {
-                        // The send thread idles here until SendPacket interrupts it; the empty
-                        // catch absorbs the interrupt.
-                        Thread.Sleep(Timeout.Infinite);
+                        // The send thread idles here until SendPacket pulses it, unless a frame
+                        // was queued since the loop above.
+                        lock (queSend.SyncRoot)
+                        {
+                            if (queSend.Count == 0) Monitor.Wait(queSend.SyncRoot);
+                        }
                     }
                     catch { }
                 }//while

@@ -148,6 +148,7 @@ namespace EPD_Kit_Tool
                 if (this.hComm != -1)
                 {
                     CloseHandle(this.hComm);
+                    this.hComm = -1;
                     this.IsOpen = false;
                 }
             }
@@ -329,9 +330,9 @@ namespace EPD_Kit_Tool
                     dcb.Parity = this.Parity;
                     dcb.ByteSize = this.DataBits;
                     dcb.StopBits = this.StopBits;
-                    dcb.fDtrControl = Convert.ToInt16(this.DtrEnable);
-                    dcb.fRtsControl = Convert.ToInt16(this.RtsEnable);
-                    dcb.fNull = Convert.ToInt16(this.DiscardNull);
+                    dcb.Flags = (dcb.Flags & ~0x30u) | ((uint)Convert.ToInt16(this.DtrEnable) << 4);
+                    dcb.Flags = (dcb.Flags & ~0x3000u) | ((uint)Convert.ToInt16(this.RtsEnable) << 12);
+                    dcb.Flags = (dcb.Flags & ~0x800u) | ((uint)Convert.ToInt16(this.DiscardNull) << 11);
                     SetCommState(this.hComm, ref dcb);
                     // Stale bytes are drained before the reader thread starts, so they are never
                     // raised as DataReceived and the drain cannot race the thread.
@@ -352,9 +353,9 @@ namespace EPD_Kit_Tool
         }
 
         /// <summary>
-        /// Returns null when the port is not open or the call threw, and an empty array when the
-        /// timeout passed with nothing received. At most ReadBufferSize bytes are returned per
-        /// call.
+        /// Returns null when the port is not open, the read failed or the call threw, and an empty
+        /// array when the timeout passed with nothing received. At most ReadBufferSize bytes are
+        /// returned per call.
         /// </summary>
         public byte[] Read()
         {
@@ -367,7 +368,10 @@ namespace EPD_Kit_Tool
                 {
                     OVERLAPPED lpOverlapped = new OVERLAPPED();
                     int lpNumberOfBytesRead = 0;
-                    ReadFile(this.hComm, b, this.ReadBufferSize, ref lpNumberOfBytesRead, ref lpOverlapped);
+                    if (ReadFile(this.hComm, b, this.ReadBufferSize, ref lpNumberOfBytesRead, ref lpOverlapped) == 0)
+                    {
+                        throw new System.IO.IOException("Comm Port Read Failed");
+                    }
                     buffer2 = new byte[lpNumberOfBytesRead];
                     Array.Copy(b, buffer2, lpNumberOfBytesRead);
                 }
@@ -388,7 +392,7 @@ namespace EPD_Kit_Tool
 
         /// <summary>
         /// Closes, waits 20 x 100 ms = 2 s, then reopens with the current settings. Returns IsOpen,
-        /// which is false if the reopen failed. Does nothing when no handle was ever opened.
+        /// which is false if the reopen failed. Does nothing when no handle is open.
         /// </summary>
         public bool Reset()
         {
@@ -416,8 +420,8 @@ namespace EPD_Kit_Tool
 
         /// <summary>
         /// Runs on a background thread, so DataReceived and ErrorReceived handlers are called off
-        /// the UI thread; Windows Forms handlers must marshal to the UI themselves. Empty and null
-        /// reads are filtered out here.
+        /// the UI thread; Windows Forms handlers must marshal to the UI themselves. Empty reads are
+        /// filtered out here.
         /// </summary>
         private void threadReadSub()
         {
@@ -426,6 +430,11 @@ namespace EPD_Kit_Tool
                 try
                 {
                     byte[] receiveData = this.Read();
+                    // A failed read has been reported; the port is gone, so the loop ends.
+                    if (receiveData == null)
+                    {
+                        break;
+                    }
                     if ((receiveData != null) && ((receiveData.Length > 0) && (this.mDataReceivedEvent != null)))
                     {
                         this.mDataReceivedEvent(receiveData);
@@ -534,20 +543,11 @@ namespace EPD_Kit_Tool
         {
             public int DCBlength;
             public int BaudRate;
-            public int fBinary;
-            public int fParity;
-            public int fOutxCtsFlow;
-            public int fOutxDsrFlow;
-            public int fDtrControl;
-            public int fDsrSensitivity;
-            public int fTXContinueOnXoff;
-            public int fOutX;
-            public int fInX;
-            public int fErrorChar;
-            public int fNull;
-            public int fRtsControl;
-            public int fAbortOnError;
-            public int fDummy2;
+            /// <summary>
+            /// The bit-field of the Windows DCB in one DWORD: fBinary is bit 0, fDtrControl bits
+            /// 4-5, fNull bit 11 and fRtsControl bits 12-13.
+            /// </summary>
+            public uint Flags;
             public ushort wReserved;
             public ushort XonLim;
             public ushort XoffLim;

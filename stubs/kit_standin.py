@@ -6,7 +6,7 @@ tool's frame protocol: B3, LEN, ADDR low, ADDR high, CMD, payload..., XOR of all
 It prints one line for each frame it receives, writes what each Show shows to a PBM file of the
 panel's size (white where a bit is 1) and prints that file's name.
 
-    python3 stubs/kit_standin.py /dev/ttyUSB0 [--kit 1] [--temperature 25] [--board 1] [--firmware 1.23] [--out DIR]
+    python3 stubs/kit_standin.py /dev/ttyUSB0 [--kit 1] [--temperature 25] [--board 1] [--firmware 1.23] [--out DIR] [--silent]
 """
 import argparse
 import os
@@ -130,6 +130,8 @@ class Kit:
                 buf = buf[length:]
                 cmd, payload = data[4], data[5:-1]
                 print("received", NAMES.get(cmd, "%02X" % cmd), data.hex(" ").upper(), flush=True)
+                if self.args.silent:
+                    continue
                 for reply in self.answer(cmd, payload):
                     os.write(master, reply)
 
@@ -142,6 +144,7 @@ def main():
     parser.add_argument("--board", type=int, default=1, help="0 = no EPD board")
     parser.add_argument("--firmware", default="1.23", help="four ASCII characters")
     parser.add_argument("--out", default=".", help="folder for the PBM files")
+    parser.add_argument("--silent", action="store_true", help="answer no frame")
     args = parser.parse_args()
 
     master, slave = pty.openpty()

@@ -9,25 +9,27 @@ using Xunit;
 namespace EPD_Kit_Tool.Tests
 {
     /// <summary>
-    /// KitTool_api on a port that does not open: frames it sends are still logged, and the kit's
-    /// bytes are handed in where SerialPort_Kernel hands them on.
+    /// KitTool_api on the port of a kit stand-in that answers nothing: the kit's bytes are handed
+    /// in where SerialPort_Kernel hands them on.
     /// </summary>
     public class ApiTests : IDisposable
     {
-        private readonly KitTool_api api = new KitTool_api("/dev/no-kit");
+        private readonly KitStandin silent = new KitStandin("/dev/ttyUSB93", "--silent");
+        private readonly KitTool_api api;
         private readonly List<string> messages = new List<string>();
         private readonly List<Packet_t> responses = new List<Packet_t>();
 
         public ApiTests()
         {
+            api = new KitTool_api(silent.Port);
             api.OnPacketMsg += m => { lock (messages) messages.Add((string)m); };
-            api.OnPacketResponse += p => { lock (responses) responses.Add((Packet_t)p); };
             Assert.True(WaitUntil(() => api.IsConnected));
         }
 
         public void Dispose()
         {
             api.Dispose();
+            silent.Dispose();
         }
 
         private static bool WaitUntil(Func<bool> condition, int ms = 10000)
@@ -67,6 +69,7 @@ namespace EPD_Kit_Tool.Tests
         [Fact]
         public void RepliesAreTakenWhenSplitAndBadChecksumsDropped()
         {
+            api.OnPacketResponse += p => { lock (responses) responses.Add((Packet_t)p); };
             Feed(0xB3, 0x07, 0x00);
             Thread.Sleep(200);
             Feed(0x00, 0x11, 0x19, 0xBC);
@@ -79,8 +82,12 @@ namespace EPD_Kit_Tool.Tests
             Assert.Equal(2, responses.Count);
             Assert.Equal(new byte[] { 0x11, 0x12 }, responses.Select(r => r.CommandType));
             Assert.Equal(new byte[] { 0x01 }, responses[1].Data);
+
+            api.DisconnectCOMport();
+            Assert.False(api.IsConnected);
         }
 
+        /// <summary>With no OnPacketResponse handler, as the kit's replies drive the upload.</summary>
         [Fact]
         public void ImageChunksFramesAndSlideshowSwitch()
         {

@@ -50,18 +50,29 @@ namespace EPD_Kit_Tool.Tests
             return null;
         }
 
+        /// <summary>What the command prints.</summary>
+        public static string Run(string command, string arguments)
+        {
+            Process run = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = run.StandardOutput.ReadToEnd();
+            run.WaitForExit();
+            return output;
+        }
+
         /// <summary>True while this process holds the port open.</summary>
         public bool HeldOpen
         {
             get
             {
                 string pts = WaitFor("kit ").Split(' ').Last();
-                Process ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-                string fds = ls.StandardOutput.ReadToEnd();
-                ls.WaitForExit();
-                return fds.Contains("-> " + pts + "\n");
+                return Run("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd").Contains("-> " + pts + "\n");
             }
+        }
+
+        /// <summary>The port's line settings, as stty prints them.</summary>
+        public string Settings
+        {
+            get { return Run("stty", "-F " + Port + " -a"); }
         }
 
         public void Dispose()

@@ -47,6 +47,46 @@ namespace EPD_Kit_Tool.Tests
         }
 
         [Fact]
+        public void J4_PortIsSetClosedOnceAndLetsAnUnpluggedKitGo()
+        {
+            // A port that does not open is no connection.
+            KitTool_api none = new KitTool_api("/dev/no-kit");
+            Thread.Sleep(1000);
+            Assert.False(none.IsConnected);
+            none.Dispose();
+
+            using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
+            {
+                // The port is set as the connect asks, 115200 baud and one stop bit, whatever another
+                // program left (a pseudo-terminal keeps 8 data bits and no parity).
+                KitStandin.Run("stty", "-F " + kit.Port + " 9600 cstopb");
+                KitTool_api api = new KitTool_api(kit.Port);
+                string settings = kit.Settings;
+                api.Dispose();
+                Assert.Contains("speed 115200 baud", settings);
+                Assert.Contains("-cstopb", settings);
+
+                // A port closed and then disposed leaves alone the handle that a later port got.
+                SerialPort_Kernel first = new SerialPort_Kernel { PortName = kit.Port };
+                first.Open();
+                first.Close();
+                SerialPort_Kernel second = new SerialPort_Kernel { PortName = kit.Port };
+                second.Open();
+                first.Dispose();
+                Assert.Equal(6, second.Write(new byte[] { 0xB3, 0x06, 0x00, 0x00, 0x62, 0xD7 }));
+                Assert.NotNull(kit.WaitFor("received LED"));
+
+                // When the kit is unplugged, the failed read is told once and the reader stops.
+                List<object> errors = new List<object>();
+                second.ErrorReceived += e => { lock (errors) errors.Add(e); };
+                kit.Dispose();
+                Thread.Sleep(1000);
+                lock (errors) Assert.Equal(new object[] { "Comm Port Read Failed" }, errors);
+                second.Close();
+            }
+        }
+
+        [Fact]
         public void J13_OthersTabCommandsReachKitAndLogReplies()
         {
             using (KitStandin kit = new KitStandin("/dev/ttyUSB90", "--board 0 --temperature 19"))

@@ -46,18 +46,31 @@ namespace EPD_Kit_Tool.Tests
         [Fact]
         public void J7_LoadedImageIsConvertedPreviewedAndShown()
         {
-            using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
-            using (FormHost host = new FormHost())
+            // A picture that may only be read, as on a disc or a shared folder.
+            string picture = Path.Combine(Path.GetTempPath(), "epd_readonly_" + System.Guid.NewGuid() + ".png");
+            File.Copy(ImageTests.Picture(600, 400), picture);
+            KitStandin.Run("chattr", "+i " + picture);
+            try
             {
-                host.ScanAndConnect(kit.Port);
-                host.ClickAndAnswer("btnLoadImage", "Open", "Open", ImageTests.Picture(600, 400));
-                byte[] shown = Shown(kit.WaitFor("shown "));
+                Assert.Throws<System.UnauthorizedAccessException>(() => File.OpenWrite(picture).Dispose());
+                using (KitStandin kit = new KitStandin("/dev/ttyUSB90"))
+                using (FormHost host = new FormHost())
+                {
+                    host.ScanAndConnect(kit.Port);
+                    host.ClickAndAnswer("btnLoadImage", "Open", "Open", picture);
+                    byte[] shown = Shown(kit.WaitFor("shown "));
 
-                Assert.Equal("Preview (200x96)", host.Do(() => host.Get<GroupBox>("gbPreview").Text));
-                Assert.Equal(new System.Drawing.Size(200, 96), host.Do(() => host.Get<PictureBox>("pbPreview").Image.Size));
-                Assert.Equal(KitTool_api.GenSendBytes((string)host.Field("sendImage")), shown);
-                Assert.False(White(shown, 0, 0) || White(shown, 99, 47));
-                Assert.True(White(shown, 199, 0) && White(shown, 0, 95));
+                    Assert.Equal("Preview (200x96)", host.Do(() => host.Get<GroupBox>("gbPreview").Text));
+                    Assert.Equal(new System.Drawing.Size(200, 96), host.Do(() => host.Get<PictureBox>("pbPreview").Image.Size));
+                    Assert.Equal(KitTool_api.GenSendBytes((string)host.Field("sendImage")), shown);
+                    Assert.False(White(shown, 0, 0) || White(shown, 99, 47));
+                    Assert.True(White(shown, 199, 0) && White(shown, 0, 95));
+                }
+            }
+            finally
+            {
+                KitStandin.Run("chattr", "-i " + picture);
+                File.Delete(picture);
             }
         }
 
