@@ -56,6 +56,7 @@ namespace EPD_Kit_Tool
         EPDItemObject SelectEPDItem = null;
         MCUDeviceItemObject SelectKit;
         KitTool_api ktAPI = null;
+        Font fontLog = null; //the bold font of the log, made once
         #endregion
 
         //建構
@@ -106,7 +107,10 @@ namespace EPD_Kit_Tool
                     Directory.CreateDirectory(imgFolder);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ShowMsgSub("System|LoadError: " + ex.Message);
+            }
         }
 
         //離開程式
@@ -455,7 +459,8 @@ namespace EPD_Kit_Tool
                     rtbSystem.SelectionLength = 0;
 
                     rtbSystem.SelectionColor = col;
-                    rtbSystem.SelectionFont = new Font(rtbSystem.Font, FontStyle.Bold);
+                    if (fontLog == null) fontLog = new Font(rtbSystem.Font, FontStyle.Bold);
+                    rtbSystem.SelectionFont = fontLog;
                     rtbSystem.AppendText(DateTime.Now.ToString("HH:mm:ss|") + msg + "\r\n");
                     // The log auto-scrolls only while it lacks focus, so a user reading or
                     // selecting is not moved.
@@ -534,6 +539,8 @@ namespace EPD_Kit_Tool
             try
             {
                 if (comName.Trim() == "") return;
+                // An API object from an earlier click, connected or not, gives up its port first.
+                Disconnect();
                 ktAPI = new KitTool_api(comName);
                 ktAPI.KitNo = kitNo;
                 // The interval is copied at connect time. Later changes are pushed by
@@ -665,7 +672,10 @@ namespace EPD_Kit_Tool
                     ktAPI.SendCustomImage(sendImage, SelectEPDItem.PanelSize, (byte)nudCustomIndex.Value, SelectKit);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ShowMsgSub("System|SendCustomImageError: " + ex.Message);
+            }
         }
 
         /// <summary>
@@ -823,6 +833,7 @@ namespace EPD_Kit_Tool
                     // on, so the image read is flipped, and a copy of b before saving.
                     imgConvert.RotateFlip(RotateFlipType.Rotate180FlipX);
                     b = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
+                    imgConvert.Dispose();
                 }
                 Font f48 = new Font("Courier New", 8, GraphicsUnit.Pixel);
 
@@ -1021,7 +1032,10 @@ namespace EPD_Kit_Tool
 
                 ktAPI.SendImage(sendImage, SelectEPDItem.PanelSize, SelectKit);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ShowMsgSub("System|LoadImageError: " + ex.Message);
+            }
         }
 
         //開啟存在影像檔
@@ -1045,6 +1059,7 @@ namespace EPD_Kit_Tool
                     Image imgConvert = KitTool_api.ReadImage(sendImage);
                     imgConvert.RotateFlip(RotateFlipType.Rotate180FlipX);
                     Bitmap b1 = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
+                    imgConvert.Dispose();
 
                     // b1 has the size of the converted image, so the caption shows what will be
                     // sent.
