@@ -69,12 +69,6 @@ namespace EPD_Kit_Tool.Tests
             }
         }
 
-        /// <summary>The port's line settings, as stty prints them.</summary>
-        public string Settings
-        {
-            get { return Run("stty", "-F " + Port + " -a"); }
-        }
-
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();

@@ -61,7 +61,7 @@ namespace EPD_Kit_Tool.Tests
                 // program left (a pseudo-terminal keeps 8 data bits and no parity).
                 KitStandin.Run("stty", "-F " + kit.Port + " 9600 cstopb");
                 KitTool_api api = new KitTool_api(kit.Port);
-                string settings = kit.Settings;
+                string settings = KitStandin.Run("stty", "-F " + kit.Port + " -a");
                 api.Dispose();
                 Assert.Contains("speed 115200 baud", settings);
                 Assert.Contains("-cstopb", settings);
