@@ -19,26 +19,26 @@ namespace EPD_Kit_Tool
         private const uint PURGE_RXCLEAR = 8;
         public byte DataBits = 8;
         /// <summary>
-        /// 0x2580 is 9600 baud.
+        /// In bits per second.
         /// </summary>
-        public int BaudRate = 0x2580;
+        public int BaudRate = 9600;
         public bool DiscardNull;
         public bool DtrEnable;
         public bool RtsEnable;
         /// <summary>
         /// Size of the managed buffer for each ReadFile call, 4096 bytes.
         /// </summary>
-        public int ReadBufferSize = 0x1000;
+        public int ReadBufferSize = 4096;
         public int ReadTimeout = 10;
         public byte Parity;
         public string PortName = "COM1";
         public byte StopBits;
-        public int WriteBufferSize = 0x800;
+        public int WriteBufferSize = 2048;
         /// <summary>
-        /// In milliseconds, 0x7d0 = 2000.
+        /// In milliseconds.
         /// </summary>
-        public int WriteTimeout = 0x7d0;
-        private int hComm = -1;
+        public int WriteTimeout = 2000;
+        private int hComm = INVALID_HANDLE_VALUE;
         public bool IsOpen;
         private Thread threadRead;
         private bool IsRead;
@@ -145,10 +145,10 @@ namespace EPD_Kit_Tool
                         this.threadRead.Abort();
                     }
                 }
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
                     CloseHandle(this.hComm);
-                    this.hComm = -1;
+                    this.hComm = INVALID_HANDLE_VALUE;
                     this.IsOpen = false;
                 }
             }
@@ -176,11 +176,10 @@ namespace EPD_Kit_Tool
         {
             try
             {
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
-                    // 8 is PURGE_RXCLEAR: only the input queue is emptied; a read in progress is
-                    // not aborted.
-                    PurgeComm(this.hComm, 8);
+                    // Only the input queue is emptied; a read in progress is not aborted.
+                    PurgeComm(this.hComm, PURGE_RXCLEAR);
                 }
             }
             catch (Exception exception)
@@ -197,11 +196,10 @@ namespace EPD_Kit_Tool
         {
             try
             {
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
-                    // 5 is PURGE_TXABORT | PURGE_TXCLEAR: pending writes are aborted and the
-                    // output queue is emptied.
-                    PurgeComm(this.hComm, 5);
+                    // Pending writes are aborted and the output queue is emptied.
+                    PurgeComm(this.hComm, PURGE_TXABORT | PURGE_TXCLEAR);
                 }
             }
             catch (Exception exception)
@@ -245,12 +243,12 @@ namespace EPD_Kit_Tool
                     deviceId = obj2["PNPDeviceID"].ToString();
                     // IDs shorter than 24 characters are skipped so that the fixed-position
                     // Substring calls below cannot run past the end.
-                    if (deviceId.Length < 0x18)
+                    if (deviceId.Length < 24)
                     {
                         continue;
                     }
                     string vendorId = deviceId.Substring(8, 4);
-                    string productId = deviceId.Substring(0x11, 4);
+                    string productId = deviceId.Substring(17, 4);
                     if ((vendorId == VID) && (productId == PID))
                     {
                         list.Add(obj2["DeviceID"].ToString().Trim());
@@ -302,10 +300,9 @@ namespace EPD_Kit_Tool
             COMMTIMEOUTS commtimeouts = new COMMTIMEOUTS();
             try
             {
-                // 0xc0000000 is GENERIC_READ | GENERIC_WRITE and 3 is OPEN_EXISTING; the "\\.\"
-                // prefix lets names such as COM10 and above be opened.
-                this.hComm = CreateFile("\\\\.\\" + this.PortName, 0xc0000000, 0, 0, 3, 0, 0);
-                if (this.hComm == -1)
+                // The "\\.\" prefix lets names such as COM10 and above be opened.
+                this.hComm = CreateFile("\\\\.\\" + this.PortName, GENERIC_READ | GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
+                if (this.hComm == INVALID_HANDLE_VALUE)
                 {
                     if (this.mSerialPortErrorEvent != null)
                     {
@@ -364,7 +361,7 @@ namespace EPD_Kit_Tool
             b = new byte[this.ReadBufferSize];
             try
             {
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
                     OVERLAPPED lpOverlapped = new OVERLAPPED();
                     int lpNumberOfBytesRead = 0;
@@ -398,7 +395,7 @@ namespace EPD_Kit_Tool
         {
             try
             {
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
                     this.Close();
                     for (int i = 0; i < 20; i++)
@@ -490,7 +487,7 @@ namespace EPD_Kit_Tool
             int lpNumberOfBytesWritten = 0;
             try
             {
-                if (this.hComm != -1)
+                if (this.hComm != INVALID_HANDLE_VALUE)
                 {
                     OVERLAPPED lpOverlapped = new OVERLAPPED();
                     WriteFile(this.hComm, WriteBytes, WriteBytes.Length, ref lpNumberOfBytesWritten, ref lpOverlapped);
