@@ -159,7 +159,6 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return;
         }
 
         public void DiscardBuffer()
@@ -169,7 +168,6 @@ namespace EPD_Kit_Tool
             // One read after the purges collects and drops whatever arrived in between; its result
             // is ignored.
             this.Read();
-            return;
         }
 
         public void DiscardInBuffer()
@@ -189,7 +187,6 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return;
         }
 
         public void DiscardOutBuffer()
@@ -209,13 +206,11 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return;
         }
 
         public void Dispose()
         {
             this.Close();
-            return;
         }
 
         public static string[] GetPortNames()
@@ -238,9 +233,9 @@ namespace EPD_Kit_Tool
             {
                 string deviceId = "";
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "select * from Win32_SerialPort");
-                foreach (ManagementObject obj2 in searcher.Get())
+                foreach (ManagementObject port in searcher.Get())
                 {
-                    deviceId = obj2["PNPDeviceID"].ToString();
+                    deviceId = port["PNPDeviceID"].ToString();
                     // IDs shorter than 24 characters are skipped so that the fixed-position
                     // Substring calls below cannot run past the end.
                     if (deviceId.Length < 24)
@@ -251,7 +246,7 @@ namespace EPD_Kit_Tool
                     string productId = deviceId.Substring(17, 4);
                     if ((vendorId == VID) && (productId == PID))
                     {
-                        list.Add(obj2["DeviceID"].ToString().Trim());
+                        list.Add(port["DeviceID"].ToString().Trim());
                     }
                 }
                 portNames = new string[list.Count];
@@ -286,7 +281,6 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return;
         }
 
         /// <summary>
@@ -346,7 +340,6 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return;
         }
 
         /// <summary>
@@ -356,21 +349,20 @@ namespace EPD_Kit_Tool
         /// </summary>
         public byte[] Read()
         {
-            byte[] b = null;
-            byte[] buffer2 = null;
-            b = new byte[this.ReadBufferSize];
+            byte[] buffer = new byte[this.ReadBufferSize];
+            byte[] receiveData = null;
             try
             {
                 if (this.hComm != INVALID_HANDLE_VALUE)
                 {
                     OVERLAPPED lpOverlapped = new OVERLAPPED();
                     int lpNumberOfBytesRead = 0;
-                    if (ReadFile(this.hComm, b, this.ReadBufferSize, ref lpNumberOfBytesRead, ref lpOverlapped) == 0)
+                    if (ReadFile(this.hComm, buffer, this.ReadBufferSize, ref lpNumberOfBytesRead, ref lpOverlapped) == 0)
                     {
                         throw new System.IO.IOException("Comm Port Read Failed");
                     }
-                    buffer2 = new byte[lpNumberOfBytesRead];
-                    Array.Copy(b, buffer2, lpNumberOfBytesRead);
+                    receiveData = new byte[lpNumberOfBytesRead];
+                    Array.Copy(buffer, receiveData, lpNumberOfBytesRead);
                 }
                 else if (this.mSerialPortErrorEvent != null)
                 {
@@ -384,7 +376,7 @@ namespace EPD_Kit_Tool
                     this.mSerialPortErrorEvent(exception.Message);
                 }
             }
-            return buffer2;
+            return receiveData;
         }
 
         /// <summary>
@@ -432,7 +424,7 @@ namespace EPD_Kit_Tool
                     {
                         break;
                     }
-                    if ((receiveData != null) && ((receiveData.Length > 0) && (this.mDataReceivedEvent != null)))
+                    if (receiveData.Length > 0 && this.mDataReceivedEvent != null)
                     {
                         this.mDataReceivedEvent(receiveData);
                     }
@@ -445,7 +437,6 @@ namespace EPD_Kit_Tool
                     }
                 }
             }
-            return;
         }
         
         /// <summary>
@@ -453,19 +444,19 @@ namespace EPD_Kit_Tool
         /// tail stays zero: length 10, offset 8, count 4 sends two data bytes and then two zero
         /// bytes.
         /// </summary>
-        public int Write(byte[] buttfer, int offset, int count)
+        public int Write(byte[] buffer, int offset, int count)
         {
             int num = 0;
             byte[] writeBytes = new byte[count];
             try
             {
-                for (int i = offset; i < buttfer.Length; i++)
+                for (int i = offset; i < buffer.Length; i++)
                 {
                     if (num >= count)
                     {
                         break;
                     }
-                    writeBytes[num++] = buttfer[i];
+                    writeBytes[num++] = buffer[i];
                 }
             }
             catch (Exception exception)
