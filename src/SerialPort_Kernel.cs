@@ -76,9 +76,9 @@ namespace EPD_Kit_Tool
             {
                 while (true)
                 {
-                    SerialDataReceivedEventHandler mDataReceivedEvent = this.mDataReceivedEvent;
-                    SerialDataReceivedEventHandler combined = (SerialDataReceivedEventHandler) Delegate.Combine(mDataReceivedEvent, value);
-                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialDataReceivedEventHandler>(ref this.mDataReceivedEvent, combined, mDataReceivedEvent), mDataReceivedEvent))
+                    SerialDataReceivedEventHandler current = this.mDataReceivedEvent;
+                    SerialDataReceivedEventHandler combined = (SerialDataReceivedEventHandler) Delegate.Combine(current, value);
+                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialDataReceivedEventHandler>(ref this.mDataReceivedEvent, combined, current), current))
                     {
                         return;
                     }
@@ -88,9 +88,9 @@ namespace EPD_Kit_Tool
             {
                 while (true)
                 {
-                    SerialDataReceivedEventHandler mDataReceivedEvent = this.mDataReceivedEvent;
-                    SerialDataReceivedEventHandler source = (SerialDataReceivedEventHandler) Delegate.Remove(mDataReceivedEvent, value);
-                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialDataReceivedEventHandler>(ref this.mDataReceivedEvent, source, mDataReceivedEvent), mDataReceivedEvent))
+                    SerialDataReceivedEventHandler current = this.mDataReceivedEvent;
+                    SerialDataReceivedEventHandler remaining = (SerialDataReceivedEventHandler) Delegate.Remove(current, value);
+                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialDataReceivedEventHandler>(ref this.mDataReceivedEvent, remaining, current), current))
                     {
                         return;
                     }
@@ -104,9 +104,9 @@ namespace EPD_Kit_Tool
             {
                 while (true)
                 {
-                    SerialPortErrorEventHandler mSerialPortErrorEvent = this.mSerialPortErrorEvent;
-                    SerialPortErrorEventHandler combined = (SerialPortErrorEventHandler) Delegate.Combine(mSerialPortErrorEvent, value);
-                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialPortErrorEventHandler>(ref this.mSerialPortErrorEvent, combined, mSerialPortErrorEvent), mSerialPortErrorEvent))
+                    SerialPortErrorEventHandler current = this.mSerialPortErrorEvent;
+                    SerialPortErrorEventHandler combined = (SerialPortErrorEventHandler) Delegate.Combine(current, value);
+                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialPortErrorEventHandler>(ref this.mSerialPortErrorEvent, combined, current), current))
                     {
                         return;
                     }
@@ -116,9 +116,9 @@ namespace EPD_Kit_Tool
             {
                 while (true)
                 {
-                    SerialPortErrorEventHandler mSerialPortErrorEvent = this.mSerialPortErrorEvent;
-                    SerialPortErrorEventHandler source = (SerialPortErrorEventHandler) Delegate.Remove(mSerialPortErrorEvent, value);
-                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialPortErrorEventHandler>(ref this.mSerialPortErrorEvent, source, mSerialPortErrorEvent), mSerialPortErrorEvent))
+                    SerialPortErrorEventHandler current = this.mSerialPortErrorEvent;
+                    SerialPortErrorEventHandler remaining = (SerialPortErrorEventHandler) Delegate.Remove(current, value);
+                    if (object.ReferenceEquals(Interlocked.CompareExchange<SerialPortErrorEventHandler>(ref this.mSerialPortErrorEvent, remaining, current), current))
                     {
                         return;
                     }
