@@ -105,8 +105,7 @@ namespace EPD_Kit_Tool
                     if (serialPort != null) serialPort.Dispose();
                     serialPort = new SerialPort_Kernel();
 
-                    string portName = COMname;
-                    serialPort.PortName = portName;
+                    serialPort.PortName = COMname;
                     serialPort.BaudRate = 115200;
                     serialPort.DtrEnable = true;
                     serialPort.RtsEnable = true;
@@ -649,9 +648,8 @@ namespace EPD_Kit_Tool
                     }
                     retBitmap.UnlockBits(bmpData);
 
-                    if ((saveFilePath != null))
+                    if (saveFilePath != null)
                     {
-                        FileInfo fi = new FileInfo(saveFilePath);
                         retBitmap.Save(saveFilePath, System.Drawing.Imaging.ImageFormat.Bmp);
                     }
                 }
@@ -731,11 +729,11 @@ namespace EPD_Kit_Tool
                 ushort dout = 0;
                 try
                 {
-                    dout = (ushort)Hbyte;
+                    dout = Hbyte;
                     // The result is the high byte shifted left by 8 plus the low byte. For
                     // example, (0x12, 0x34) gives 0x1234.
                     dout = (ushort)(dout << 8);
-                    dout += (ushort)Lbyte;
+                    dout += Lbyte;
 
                 }
                 catch { }
@@ -884,10 +882,7 @@ namespace EPD_Kit_Tool
 
                 try
                 {
-                    int iCount = packet.Length;
-
-
-                    if (iCount > 0)
+                    if (packet.Length > 0)
                     {
                         try
                         {
@@ -1037,7 +1032,7 @@ namespace EPD_Kit_Tool
 
                                             // The payload starts at FRAME_PAYLOAD_INDEX (5) and
                                             // stops just before the CRC byte.
-                                            Array.Copy(pktData, 5, sp.Data, 0, sp.Data.Length);
+                                            Array.Copy(pktData, FRAME_PAYLOAD_INDEX, sp.Data, 0, sp.Data.Length);
 
                                             // The handler runs on the thread pool, so a slow
                                             // OnPacketResponse or a chained SendPacket call does

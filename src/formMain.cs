@@ -70,8 +70,6 @@ namespace EPD_Kit_Tool
         {
             try
             {
-                EPDItemObject tmp = new EPDItemObject("2\"");
-
                 this.Text = "EPD Kit Tool v" + Application.ProductVersion + CAPTION2;
 
                 // The designer strings are replaced by EPDItemObject entries.
@@ -86,7 +84,7 @@ namespace EPD_Kit_Tool
                 SelectEPDItem = EPDTypes[1];
                 // The barcode buttons have no click handlers, so the tab is taken off at start.
                 tcBase.TabPages.Remove(tpBarcode);//先關閉條碼功能
-                cobSize.SelectedIndexChanged += new EventHandler(cobSize_SelectedIndexChanged); ;
+                cobSize.SelectedIndexChanged += new EventHandler(cobSize_SelectedIndexChanged);
 
                 //場景物件與存檔區
                 apPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\";
@@ -155,7 +153,6 @@ namespace EPD_Kit_Tool
                         // Every candidate port is probed at 115200 baud, 8 data bits, no parity,
                         // one stop bit.
                         sp = new SerialPort(comName, 115200, Parity.None, 8, StopBits.One);
-                        sp.PortName = comName;
                         sp.Open();
 
                         if (sp.IsOpen)
@@ -210,7 +207,7 @@ namespace EPD_Kit_Tool
                                         // ListKits and cobCOM.Items are filled in the same order.
                                         // The combo index therefore picks the matching ListKits
                                         // entry when connecting.
-                                        KitInfo_t kitInfo = new KitInfo_t(comName, (enumKitNo)kit_no);
+                                        KitInfo_t kitInfo = new KitInfo_t(comName, kitNo);
                                         ListKits.Add(kitInfo);
                                         cobCOM.Items.Add(kitInfo.KitNo + "(" + kitInfo.COM_name + ")");
                                         break;
@@ -835,7 +832,7 @@ namespace EPD_Kit_Tool
                     b = new Bitmap(imgConvert, imgConvert.Width, imgConvert.Height);
                     imgConvert.Dispose();
                 }
-                Font f48 = new Font("Courier New", 8, GraphicsUnit.Pixel);
+                Font fontASCII = new Font("Courier New", 8, GraphicsUnit.Pixel);
 
                 StringFormat straightForm = StringFormat.GenericDefault;
                 straightForm.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
@@ -848,7 +845,7 @@ namespace EPD_Kit_Tool
 
                 g.FillRectangle(new SolidBrush(Color.White), (int)nudASCII_X.Value, (int)nudASCII_Y.Value, w.Width, w.Height);
 
-                g.DrawString(txtASCII_String.Text, f48, new SolidBrush(Color.Black), (int)nudASCII_X.Value, (int)nudASCII_Y.Value, straightForm);
+                g.DrawString(txtASCII_String.Text, fontASCII, new SolidBrush(Color.Black), (int)nudASCII_X.Value, (int)nudASCII_Y.Value, straightForm);
                 
                 g.Flush();
                 // The PictureBox gets a clone because b is disposed below.
