@@ -1246,11 +1246,8 @@ namespace EPD_Kit_Tool
                     {
 
                         queSend.Enqueue(Data);
-                    }
-                    //ThreadSend start  
 
-                    lock (queSend.SyncRoot)
-                    {
+                        //ThreadSend start  
                         // With Start false, the frame is only queued. A waiting send thread stays
                         // asleep until a later call passes true.
                         if (Start == true)
